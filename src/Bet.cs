@@ -267,7 +267,7 @@ public class Bet : MonoBehaviour {
 												print ("Change player...");
 												y = 1f;
 												Player.ChangePlayer ();
-												if (disableCameraMove) {
+												if (!disableCameraMove) {
 														// Puts the view 7.08 left of the next player's seat
 														// (8.55 back, 1.47 forward), the same offset
 														// Distribute uses.

@@ -151,9 +151,7 @@ public class ResultDraw : MonoBehaviour {
                             status += "WIN\n";
                             statusGUI.ShowWinStatusGUI(count);
 
-                            // Checks the current player from Player rather than `count`, so the
-                            // blackjack payout depends on whose turn Player reports.
-                            if (cardInHand.is21(Player.GetCurrentPlayer())) {
+                            if (cardInHand.is21(count)) {
                                 // A 21 pays 3/2 of the bet with integer division, so a bet of 15
                                 // adds 22. The new total is committed right away.
                                 CardSettings.raisePlayerBetFromBlackJackCombo(count);
