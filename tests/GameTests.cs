@@ -58,9 +58,11 @@ public class GameTests : Table {
 	public void StayPassesTheTurnAndTheViewThenStartsTheDealer () {
 		Play ();
 		Click ("DONE");
-		Click ("STAY");
+		Engine.Click ("STAY");
+		Engine.Step ();
 		Assert.Equal (1, Player.GetCurrentPlayer ());
 		Assert.Equal (8.55f + 10f - 7.08f, Find<Camera> ().transform.position.x, 3);
+		Engine.Step ();
 		Assert.Contains ("(Pointer at 8, -1.5)", Screen);
 		Click ("DONE");
 		Click ("STAY");

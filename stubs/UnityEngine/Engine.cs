@@ -105,6 +105,9 @@ namespace UnityEngine {
 		}
 
 		public static void Step () {
+			if (HasQuit) {
+				return;
+			}
 			List<MonoBehaviour> behaviours = objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
 			List<MonoBehaviour> running = behaviours.Where (b => started.Contains (b)).ToList ();
 			foreach (MonoBehaviour behaviour in behaviours.Where (b => !started.Contains (b))) {
@@ -131,7 +134,7 @@ namespace UnityEngine {
 			pendingClick = null;
 			pendingText = null;
 			frames++;
-			if (pendingScene != null && !HasQuit) {
+			if (pendingScene != null) {
 				Load (pendingScene);
 			}
 		}
