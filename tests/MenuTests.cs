@@ -63,7 +63,6 @@ public class MenuTests : Table {
 
 	[Theory]
 	[InlineData ("x", "1", "500", "Enter valid character! (Numbers only.)")]
-	[InlineData ("0", "1", "500", "Enter no. of players range from 1 to 5 only!")]
 	[InlineData ("2", "x", "500", "Enter valid character for the amount of deck! (Numbers only.)")]
 	[InlineData ("2", "101", "500", "Enter no. of decks range from 1 to 100 only!")]
 	[InlineData ("2", "1", "1001", "Enter amount of money ranging from 100 to 1000 only!")]

@@ -24,10 +24,6 @@ namespace UnityEngine {
 			Engine.Add (copy);
 			return copy;
 		}
-
-		public override string ToString () {
-			return name;
-		}
 	}
 
 	public class GameObject : Object {
@@ -89,10 +85,6 @@ namespace UnityEngine {
 			get { return gameObject.GetComponent<AudioSource> (); }
 		}
 
-		public T GetComponent<T> () where T : Component {
-			return gameObject.GetComponent<T> ();
-		}
-
 		internal Component CloneFor (GameObject copy) {
 			Component clone = (Component)MemberwiseClone ();
 			clone.gameObject = copy;
@@ -112,9 +104,8 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Runs the routine to its first yield now, the rest from the frame loop.</summary>
-		public object StartCoroutine (IEnumerator routine) {
+		public void StartCoroutine (IEnumerator routine) {
 			Engine.StartCoroutine (this, routine);
-			return routine;
 		}
 	}
 

@@ -24,11 +24,6 @@ namespace UnityEngine {
 		public static int Range (int min, int max) {
 			return max <= min ? min : generator.Next (min, max);
 		}
-
-		/// <summary>From min to max, both included.</summary>
-		public static float Range (float min, float max) {
-			return min + (float)generator.NextDouble () * (max - min);
-		}
 	}
 
 	public static class Mathf {

@@ -11,10 +11,6 @@ namespace UnityEngine {
 			this.y = y;
 			this.z = z;
 		}
-
-		public override string ToString () {
-			return string.Format (System.Globalization.CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-		}
 	}
 
 	/// <summary>Keeps the Euler angles it was made from.</summary>
