@@ -14,7 +14,7 @@ namespace UnityEngine {
 	/// RANDOM_SEED.
 	/// </summary>
 	public static class Engine {
-		public const float FrameTime = 0.02f;
+		private const float FrameTime = 0.02f;
 
 		public static string PrefsFile = Environment.GetEnvironmentVariable ("PLAYERPREFS_FILE") ?? "playerprefs.txt";
 		public static string PingAddress = Environment.GetEnvironmentVariable ("PING_ADDRESS") ?? "127.0.0.1";
@@ -23,7 +23,6 @@ namespace UnityEngine {
 		public static bool HasQuit { get; internal set; }
 
 		private class Routine {
-			public MonoBehaviour owner;
 			public IEnumerator body;
 			public float resumeAt;
 		}
@@ -72,7 +71,7 @@ namespace UnityEngine {
 			Load (firstScene);
 		}
 
-		public static void Load (string name) {
+		private static void Load (string name) {
 			pendingScene = null;
 			objects = new List<GameObject> ();
 			routines = new List<Routine> ();
@@ -185,8 +184,8 @@ namespace UnityEngine {
 			return screen.ToString ();
 		}
 
-		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator body) {
-			Routine routine = new Routine { owner = owner, body = body };
+		internal static void StartCoroutine (IEnumerator body) {
+			Routine routine = new Routine { body = body };
 			routines.Add (routine);
 			Advance (routine);
 		}

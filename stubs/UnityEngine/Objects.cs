@@ -105,7 +105,7 @@ namespace UnityEngine {
 
 		/// <summary>Runs the routine to its first yield now, the rest from the frame loop.</summary>
 		public void StartCoroutine (IEnumerator routine) {
-			Engine.StartCoroutine (this, routine);
+			Engine.StartCoroutine (routine);
 		}
 	}
 
