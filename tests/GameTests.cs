@@ -4,10 +4,6 @@ using Xunit;
 
 public class GameTests : Table {
 
-	private static CardInHand Hand {
-		get { return Find<CardInHand> (); }
-	}
-
 	private static CardPosition[] Cards () {
 		return Engine.Objects.Select (o => o.GetComponent<CardPosition> ()).Where (c => c != null).ToArray ();
 	}

@@ -4,10 +4,6 @@ using Xunit;
 
 public class RulesTests : Table {
 
-	private static CardInHand Hand {
-		get { return Find<CardInHand> (); }
-	}
-
 	/// <summary>Opens a game (before any card is dealt), takes each player's bet and gives the hands.</summary>
 	private static void Hands (int dealer, params int[] players) {
 		Setup (players.Length.ToString (), "1", "500");

@@ -42,6 +42,10 @@ public abstract class Table {
 		return Engine.Find<T> ();
 	}
 
+	protected static CardInHand Hand {
+		get { return Find<CardInHand> (); }
+	}
+
 	/// <summary>Fills in the setup dialog and presses OK.</summary>
 	protected static void Setup (string players, string decks, string money) {
 		Begin ("Main Menu Scene");

@@ -36,7 +36,6 @@ namespace UnityEngine {
 		private static long frames;
 
 		internal static List<string> drawn = new List<string> ();
-		internal static List<string> buttons = new List<string> ();
 		internal static int fieldsDrawn;
 		internal static string pendingClick;
 		internal static int pendingField;
@@ -67,7 +66,6 @@ namespace UnityEngine {
 			pendingClick = null;
 			pendingText = null;
 			drawn.Clear ();
-			buttons.Clear ();
 			Load (firstScene);
 		}
 
@@ -124,7 +122,6 @@ namespace UnityEngine {
 			}
 			CheckTriggers ();
 			drawn.Clear ();
-			buttons.Clear ();
 			fieldsDrawn = 0;
 			GUI.skin = new GUISkin ();
 			foreach (MonoBehaviour behaviour in running) {
@@ -146,7 +143,7 @@ namespace UnityEngine {
 
 		/// <summary>Presses the button with this caption in the next frame; false when it is not on screen.</summary>
 		public static bool Click (string caption) {
-			if (!buttons.Contains (caption)) {
+			if (!drawn.Contains ("[" + caption + "]")) {
 				return false;
 			}
 			pendingClick = caption;

@@ -23,7 +23,6 @@ namespace UnityEngine {
 
 		public static bool Button (Rect position, string text) {
 			Engine.drawn.Add ("[" + text + "]");
-			Engine.buttons.Add (text);
 			if (Engine.pendingClick == text) {
 				Engine.pendingClick = null;
 				return true;

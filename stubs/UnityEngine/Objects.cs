@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (not the engine itself): objects, components and the scripts' base class.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -22,7 +22,7 @@ namespace UnityEngine {
 
 		/// <summary>From min up to, not including, max.</summary>
 		public static int Range (int min, int max) {
-			return max <= min ? min : generator.Next (min, max);
+			return generator.Next (min, max);
 		}
 	}
 

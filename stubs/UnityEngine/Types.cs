@@ -13,23 +13,19 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>Keeps the Euler angles it was made from.</summary>
+	/// <summary>Nothing is rendered, so a rotation keeps no angles.</summary>
 	public struct Quaternion {
-		public Vector3 eulerAngles;
-
 		public static Quaternion Euler (float x, float y, float z) {
-			return new Quaternion { eulerAngles = new Vector3 (x, y, z) };
+			return new Quaternion ();
 		}
 	}
 
+	/// <summary>Nothing is laid out, so only the width is kept.</summary>
 	public struct Rect {
-		public float x, y, width, height;
+		public float width;
 
 		public Rect (float x, float y, float width, float height) {
-			this.x = x;
-			this.y = y;
 			this.width = width;
-			this.height = height;
 		}
 	}
 
