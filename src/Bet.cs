@@ -104,8 +104,8 @@ public class Bet : MonoBehaviour {
 						}
 					}
 				}
-				// A bust shows its status for secondsToWait, then play moves on, the chip amount
-				// goes back to 10 and the next player's bet is deducted.
+				// A bust shows its status for secondsToWait, then play moves on and the chip amount
+				// goes back to 10.
 				if (result.isCardBusted () == true) {
 					nextTimer = Time.time - startTime;
 					statusGUI.ShowBustStatusGUI (Player.GetCurrentPlayer ());
@@ -114,7 +114,6 @@ public class Bet : MonoBehaviour {
 						amount = 10;
 						CardSettings.updateMinimumBet (amount);
 						statusGUI.PointCurrentPlayer (Player.GetCurrentPlayer ());
-						CardSettings.deductPlayerBet (Player.GetCurrentPlayer ());
 						isBetReady = false;
 					}
 				} else if (is21) {

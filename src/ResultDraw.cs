@@ -101,9 +101,9 @@ public class ResultDraw : MonoBehaviour {
                 // money checks.
                 CardSettings.updateMinimumBet(10);
 
-                // Fewer cards left than two per player means another round cannot be dealt, so the
-                // header reads FINAL RESULT. For example, with 3 players and 5 cards left, 5 < 6.
-                if (CardDeck.cardsRemaining() < CardSettings.getNumberOfPlayer() * 2) {
+                // Two cards per player or fewer left means another round cannot be dealt, so the
+                // header reads FINAL RESULT. For example, with 3 players and 6 cards left, 6 <= 6.
+                if (CardDeck.cardsRemaining() <= CardSettings.getNumberOfPlayer() * 2) {
                     player += "\n\n\nFINAL RESULT:\n\nPLAYER\n";
                     cardValueTotal += "\n\n\n\n\nVALUE\n";
                     status += "\n\n\n\n\nSTATUS\n";
@@ -272,7 +272,7 @@ public class ResultDraw : MonoBehaviour {
 
                 // The last player has been settled. Whether enough cards remain for another round
                 // picks the end-of-game or next-round message.
-                if (CardDeck.cardsRemaining() < CardSettings.getNumberOfPlayer() * 2) {
+                if (CardDeck.cardsRemaining() <= CardSettings.getNumberOfPlayer() * 2) {
 
                     if (CheckNetwork.checkOnlineStatus()) {
                         ad.loadAds(true);

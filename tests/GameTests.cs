@@ -79,6 +79,7 @@ public class GameTests : Table {
 		Engine.Run (1f);
 		Assert.Equal (1, Player.GetCurrentPlayer ());
 		Assert.Contains ("Player 2: ", Screen);
+		Assert.Contains ("PLAYER 2's CASH IN HAND: $490\n", Screen);
 	}
 
 	[Fact]
@@ -165,23 +166,19 @@ public class GameTests : Table {
 	[Fact]
 	public void ShoeRunningLowEndsTheGameWithAnInterstitial () {
 		Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Setup ("2", "1", "500");
+		Setup ("1", "1", "500");
 		CardInHand spare = new GameObject ("Spare Hand").AddComponent<CardInHand> ();
 		spare.enableDebugMode = true;
 		Engine.Step ();
-		while (CardDeck.cardsRemaining () > 8) {
+		while (CardDeck.cardsRemaining () > 5) {
 			Find<Bet> ().deck.drawCard (0f, 0f, 0f, 0f, 0f, 0f, spare);
 		}
 		Engine.Run (18f);
-		for (int turn = 0; turn < 2; turn++) {
-			Click ("DONE");
-			if (Screen.Contains ("[STAY]")) {
-				Click ("STAY");
-			} else {
-				Engine.Run (1.5f);
-			}
-		}
+		Hand.SetDealerCardValueTotal (16);
+		Click ("DONE");
+		Click ("STAY");
 		Engine.Run (10f);
+		Assert.Equal (2, CardDeck.cardsRemaining ());
 		Assert.Contains ("FINAL RESULT:", Screen);
 		Assert.Contains ("GAME ENDED", Screen);
 		Assert.DoesNotContain ("NEXT DRAW", Screen);
