@@ -117,10 +117,6 @@ public class Bet : MonoBehaviour {
 						isBetReady = false;
 					}
 				} else if (is21) {
-					 // On the last player the results are reset before the dealer starts drawing.
-					 if (Player.isLast ()) {
-						ResultDraw.reset ();
-					 }
 					 nextTimer = Time.time - startTime;
 					 statusGUI.ShowBlackJackComboStatusGUI (Player.GetCurrentPlayer ());
 					 // The sound plays on every frame of the first half second while the dealer is

@@ -93,6 +93,12 @@ public class GameTests : Table {
 		Assert.Equal (21, Hand.GetPlayerCardValueTotal (0));
 		Engine.Run (1f);
 		Assert.Equal (1, Player.GetCurrentPlayer ());
+		Hand.SetPlayerCardValueTotal (10, 1, 0);
+		Hand.SetPlayerCardValueTotal (1, 1, 1);
+		Click ("DONE");
+		Engine.Run (10f);
+		Assert.Contains ("ROUND 1 RESULT:\n\nPLAYER\n1\n2\n", Screen);
+		Assert.Contains ("STATUS\nWIN\nWIN\n", Screen);
 	}
 
 	[Fact]
