@@ -17,6 +17,7 @@ public class Bet : MonoBehaviour {
 		private bool isSplitReady = false;
 		private bool isBetReady = false;
 		private bool is21 = false;
+		private bool isBlackJackPlayed = false;
 		public bool disableCameraMove;
 		private static bool expandResultBoard = false;
 		private static bool disableExpandResultBoard = false;
@@ -119,10 +120,11 @@ public class Bet : MonoBehaviour {
 				} else if (is21) {
 					 nextTimer = Time.time - startTime;
 					 statusGUI.ShowBlackJackComboStatusGUI (Player.GetCurrentPlayer ());
-					 // The sound plays on every frame of the first half second while the dealer is
-					 // not drawing.
-					 if (nextTimer < 0.5f && isDealerDrawing == false) {
+					 // The sound plays once, in the first half second, while the dealer is not
+					 // drawing.
+					 if (nextTimer < 0.5f && isDealerDrawing == false && isBlackJackPlayed == false) {
 						blackJackSFX.Play ();
+						isBlackJackPlayed = true;
 					 } 
 					 // After the pause the turn passes only if the dealer is not drawing; is21 is
 					 // cleared either way so the announcement ends.
@@ -136,6 +138,7 @@ public class Bet : MonoBehaviour {
 							isBetReady = false; 
 						}
 						is21 = false;
+						isBlackJackPlayed = false;
 					 }
 				} else {
 						// With nothing to announce the timer is held at zero, so the next bust or

@@ -79,7 +79,7 @@ public class CardDeck : MonoBehaviour {
         {
             yourCard = Instantiate(cards[index]) as GameObject;
         } else {
-            while (cards[index] != null)
+            while (cards[index] == null)
             {
                 if (index < cards.Length - 1)
                 {
@@ -168,7 +168,7 @@ public class CardDeck : MonoBehaviour {
         }
         else
         {
-            while (cards[index] != null)
+            while (cards[index] == null)
             {
                 if (index < cards.Length - 1)
                 {
@@ -253,7 +253,7 @@ public class CardDeck : MonoBehaviour {
         }
         else
         {
-            while (cards[index] != null)
+            while (cards[index] == null)
             {
                 if (index < cards.Length - 1)
                 {

@@ -81,7 +81,8 @@ public class CardSettings : MonoBehaviour {
 	}
 
 	public static void raisePlayerBetFromBlackJackCombo(int playerIndex) {
-		CardSettings.currentMoney [playerIndex] = CardSettings.currentMoney [playerIndex] + (CardSettings.amount [playerIndex] * 3 / 2);
+		// A blackjack adds the bet back and 3/2 of it on top.
+		CardSettings.currentMoney [playerIndex] = CardSettings.currentMoney [playerIndex] + (CardSettings.amount [playerIndex] * 5 / 2);
 	}	
 
 	public static void changePlayerBet(int playerIndex, int amt, bool isRaise) {
@@ -90,6 +91,7 @@ public class CardSettings : MonoBehaviour {
 				CardSettings.amount [playerIndex] += amt;
 				CardSettings.currentMoney [playerIndex] -= amt;
 				if (CardSettings.currentMoney [playerIndex] < 0) {
+					CardSettings.amount [playerIndex] += CardSettings.currentMoney [playerIndex] - CardSettings.minimumBet;
 					CardSettings.currentMoney [playerIndex] = CardSettings.minimumBet;
 				}
 			}
@@ -98,6 +100,7 @@ public class CardSettings : MonoBehaviour {
 				CardSettings.amount [playerIndex] -= amt;
 				CardSettings.currentMoney [playerIndex] += amt;
 				if (CardSettings.amount [playerIndex] < minimumBet) {
+					CardSettings.currentMoney [playerIndex] -= minimumBet - CardSettings.amount [playerIndex];
 					CardSettings.amount [playerIndex] = minimumBet;
 				}
 			}

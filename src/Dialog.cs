@@ -50,7 +50,7 @@ public class Scene : MonoBehaviour {
 		
 		/// <summary>
 		/// PlayerPrefs.GetInt returns 0 for a missing key, and a saved player count is always 1 to
-		/// 5, so 0 here means nothing has been saved yet. Decks and bet are saved only after
+		/// 5, so 0 here means nothing has been saved yet. Decks and bet are saved together with
 		/// players, so they are read only in that case.
 		/// </summary>
 		public static void loadSettings() {
@@ -335,6 +335,7 @@ public class Scene : MonoBehaviour {
 							} else {
 								cancel.Play();
 								enableCustomDialog = false;
+								isToggled = false;
 							}
 						}
 					}
@@ -353,25 +354,22 @@ public class Scene : MonoBehaviour {
 			GUI.skin.button.fixedWidth = Adjust.setWidth(3, 16);
 			GUI.skin.button.fixedHeight = Adjust.setHeight(1.25f, 10f);
 			if(GUILayout.Button("OK")) {
-				// This passes as long as any digit appears, so strings that mix digits with other
-				// characters still reach int.Parse below.
+				// The one-character player field passes when that character is a digit.
 				if(numberOfPlayers.Contains("0") || numberOfPlayers.Contains("1") || numberOfPlayers.Contains("2") || numberOfPlayers.Contains("3") || 
 				   numberOfPlayers.Contains("4") || numberOfPlayers.Contains("5") || numberOfPlayers.Contains("6") || numberOfPlayers.Contains("7") || 
 				   numberOfPlayers.Contains("8") || numberOfPlayers.Contains("9")) {
-					// The accepted range is 1 to 5. The player count is saved before decks and bet
-					// are checked, so it stays saved even when a later check fails.
+					// The accepted range is 1 to 5. The player count is saved with decks and bet,
+					// once all three pass.
 					if(int.Parse(numberOfPlayers) > 0 && int.Parse(numberOfPlayers) < 6) {
-						PlayerPrefs.SetInt("PLAYERS", int.Parse(numberOfPlayers));
 						CardSettings.setNumberOfPlayer(int.Parse(numberOfPlayers));
-						if(numberOfDecks.Contains("0") || numberOfDecks.Contains("1") || numberOfDecks.Contains("2") || numberOfDecks.Contains("3") || 
-						   numberOfDecks.Contains("4") || numberOfDecks.Contains("5") || numberOfDecks.Contains("6") || numberOfDecks.Contains("7") || 
-						   numberOfDecks.Contains("8") || numberOfDecks.Contains("9")) {
+						int number;
+						if(int.TryParse(numberOfDecks, out number)) {
 							if(int.Parse(numberOfDecks) > 0 && int.Parse(numberOfDecks) < 101) {
-								// Starting money must be 100 to 1000 inclusive. Unlike players and
-								// decks, there is no digit check before this parse.
-								if(int.Parse(betAmount) >= 100 && int.Parse(betAmount) < 1001) {
+								// Starting money must be a number from 100 to 1000 inclusive.
+								if(int.TryParse(betAmount, out number) && number >= 100 && number < 1001) {
 									confirm.Play();
 									enableSetupDialog = false;
+									PlayerPrefs.SetInt("PLAYERS", int.Parse(numberOfPlayers));
 									PlayerPrefs.SetInt("DECKS", int.Parse(numberOfDecks));
 									PlayerPrefs.SetInt("BET", int.Parse(betAmount));
 									CardSettings.setNumberOfDeck(int.Parse(numberOfDecks));

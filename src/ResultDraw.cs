@@ -152,8 +152,8 @@ public class ResultDraw : MonoBehaviour {
                             statusGUI.ShowWinStatusGUI(count);
 
                             if (cardInHand.is21(count)) {
-                                // A 21 pays 3/2 of the bet with integer division, so a bet of 15
-                                // adds 22. The new total is committed right away.
+                                // A 21 gives the bet back and pays 3/2 of it with integer division,
+                                // so a bet of 15 adds 37. The new total is committed right away.
                                 CardSettings.raisePlayerBetFromBlackJackCombo(count);
                                 CardSettings.updateNewMoneyChanged(count);
                             } else {
@@ -181,7 +181,7 @@ public class ResultDraw : MonoBehaviour {
                     //Split cards detected
                     if (splitResult.isPairHaveSameValues()) {
                         //Player busts
-                        if (splitResult.GetAllCardValues(0, splitIndex[0]) >= 22) {
+                        if (splitResult.GetAllCardValues(count, splitIndex[0]) >= 22) {
                             status += "BUST!\n";
                             CardSettings.updateNewMoneyChanged(count);
 
@@ -190,7 +190,7 @@ public class ResultDraw : MonoBehaviour {
 
                             // Moves to the next split pile, up to the last index that Length
                             // reports.
-                            if (splitIndex[0] < splitResult.Length(0)) {
+                            if (splitIndex[0] < splitResult.Length(count)) {
                                 splitIndex[0]++;
                             }
                         }

@@ -33,6 +33,9 @@ public class GameTests : Table {
 		Click ("$5");
 		Click ("LOWER BET");
 		Assert.Contains ("PLAYER 1's CASH IN HAND: $445\nPLAYER 1's BET: $55", Screen);
+		CardSettings.changePlayerBet (0, 1000, true);
+		Engine.Step ();
+		Assert.Contains ("PLAYER 1's CASH IN HAND: $5\nPLAYER 1's BET: $495", Screen);
 		Click ("DONE");
 		Assert.Contains ("[HIT]", Screen);
 		Assert.DoesNotContain ("[DONE]", Screen);

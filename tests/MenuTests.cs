@@ -64,8 +64,10 @@ public class MenuTests : Table {
 	[Theory]
 	[InlineData ("x", "1", "500", "Enter valid character! (Numbers only.)")]
 	[InlineData ("2", "x", "500", "Enter valid character for the amount of deck! (Numbers only.)")]
+	[InlineData ("2", "1a", "500", "Enter valid character for the amount of deck! (Numbers only.)")]
 	[InlineData ("2", "101", "500", "Enter no. of decks range from 1 to 100 only!")]
 	[InlineData ("2", "1", "1001", "Enter amount of money ranging from 100 to 1000 only!")]
+	[InlineData ("2", "1", "5x", "Enter amount of money ranging from 100 to 1000 only!")]
 	public void SetupHintsEachBadField (string players, string decks, string money, string hint) {
 		Setup (players, decks, money);
 		Assert.Contains (hint, Screen);
@@ -81,6 +83,18 @@ public class MenuTests : Table {
 		Assert.False (Scene.Dialog.isMenuToggled ());
 	}
 
+	/// <summary>Starts the menu again on a copy of the settings file, as a new run of the program would.</summary>
+	private static void Restart () {
+		string restarted = Engine.PrefsFile + ".copy";
+		if (File.Exists (Engine.PrefsFile)) {
+			File.Copy (Engine.PrefsFile, restarted, true);
+		}
+		Engine.PrefsFile = restarted;
+		Scene.Dialog.reset ();
+		Begin ("Main Menu Scene");
+		Click ("GAME SETUP");
+	}
+
 	[Fact]
 	public void SettingsAreSavedAndSurviveARestart () {
 		Begin ("Main Menu Scene");
@@ -88,15 +102,17 @@ public class MenuTests : Table {
 		Assert.Contains ("field 1: 2\n", Screen);
 		Assert.Contains ("field 2: 1\n", Screen);
 		Type (1, "3");
+		Type (2, "0");
+		Click ("OK");
+		Click ("Cancel");
+		Restart ();
+		Assert.Contains ("field 1: 2\n", Screen);
+		Assert.Contains ("field 2: 1\n", Screen);
+		Type (1, "3");
 		Type (2, "2");
 		Type (3, "700");
 		Click ("OK");
-		string restarted = Engine.PrefsFile + ".copy";
-		File.Copy (Engine.PrefsFile, restarted);
-		Engine.PrefsFile = restarted;
-		Scene.Dialog.reset ();
-		Begin ("Main Menu Scene");
-		Click ("GAME SETUP");
+		Restart ();
 		Assert.Contains ("field 1: 3\n", Screen);
 		Assert.Contains ("field 2: 2\n", Screen);
 		Assert.Contains ("field 3: 700\n", Screen);

@@ -33,7 +33,7 @@ public class RulesTests : Table {
 		Hand.is21 (4);
 		SettleAll ();
 		Assert.EndsWith ("STATUS\nWIN\nLOSE\nPUSH\nBUST!\nWIN\n", ResultDraw.GetStatusResult ());
-		Assert.Equal (new[] { 510, 490, 500, 490, 505 }, Money ());
+		Assert.Equal (new[] { 510, 490, 500, 490, 515 }, Money ());
 		Assert.Equal (new[] { 2, 1, 1, 1, 2 }, Enumerable.Range (0, 5).Select (CardInHand.GetStreak));
 		Assert.True (ResultDraw.isGameOver ());
 	}
@@ -54,7 +54,7 @@ public class RulesTests : Table {
 		Hand.is21 (0);
 		Player.ChangePlayer (1);
 		SettleAll ();
-		Assert.Equal (new[] { 505, 510 }, Money ());
+		Assert.Equal (new[] { 515, 510 }, Money ());
 		Assert.Equal (18, Hand.GetPlayerCardValueTotal (1));
 	}
 
@@ -153,6 +153,10 @@ public class RulesTests : Table {
 		Assert.Equal (8, pair.GetAllCardValues (1, 0));
 		Assert.Equal (11, pair.GetAllCardValues (1, 1));
 		Assert.Equal (1, pair.Length (1));
+		pair.AddNewCard (1, 0, 15);
+		Hand.SetDealerCardValueTotal (17);
+		SettleAll ();
+		Assert.EndsWith ("STATUS\nLOSE\nBUST!\n", ResultDraw.GetStatusResult ());
 	}
 
 	[Fact]
