@@ -50,7 +50,7 @@ public class CardDeck : MonoBehaviour {
             cards[i] = cardsToBeCopied[k];
 
             k++;
-            if(k == 52)
+            if(k == maxNumberofCards)
             {
                 k = 0;
             }
@@ -66,7 +66,7 @@ public class CardDeck : MonoBehaviour {
 	public void drawCard(float minX, float minY, float maxX, float maxY, float axis, float speed, CardInHand cardInHand) {
         if (enableInfiniteCards)
         {
-            index = Random.Range(0, 52);
+            index = Random.Range(0, maxNumberofCards);
         }
         else
         {
@@ -239,7 +239,7 @@ public class CardDeck : MonoBehaviour {
     {
         if (enableInfiniteCards)
         {
-            index = Random.Range(0, 52);
+            index = Random.Range(0, maxNumberofCards);
         }
         else
         {
@@ -320,8 +320,7 @@ public class CardDeck : MonoBehaviour {
     }
 
     public string getMessageFromDeck () {
-		string temp = "This is CARD DECK from " + gameObject.name;
-		return temp;
+		return "This is CARD DECK from " + gameObject.name;
 	}
 
 	public int getCardNumberFromDeck () {

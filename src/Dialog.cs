@@ -220,7 +220,7 @@ public class Scene : MonoBehaviour {
 				skin.textField.fixedWidth = Adjust.setWidth(6, 16);
 				// The length limit allows a single character, which keeps the player count to one
 				// digit.
-				numberOfPlayers = GUILayout.TextField(numberOfPlayers, 1).ToString();
+				numberOfPlayers = GUILayout.TextField(numberOfPlayers, 1);
 				GUILayout.EndHorizontal();
 				GUILayout.Space (Adjust.setSquare(1.5f, 15f));
 				GUILayout.BeginHorizontal();
@@ -229,7 +229,7 @@ public class Scene : MonoBehaviour {
 				GUI.skin = skin;
 				skin.textField.fixedWidth = Adjust.setWidth(6, 16);
 				// Allows up to three characters, enough for the top of the 1 to 100 deck range.
-				numberOfDecks = GUILayout.TextField (numberOfDecks, 3).ToString ();
+				numberOfDecks = GUILayout.TextField (numberOfDecks, 3);
 				GUILayout.EndHorizontal();
 				GUILayout.Space (Adjust.setSquare(1.5f, 15f));
 				GUILayout.BeginHorizontal();
@@ -238,7 +238,7 @@ public class Scene : MonoBehaviour {
 				GUI.skin = skin;
 				skin.textField.fixedWidth = Adjust.setWidth(6, 16);
 				// Allows up to four characters, enough for 1000.
-				betAmount = GUILayout.TextField (betAmount, 4).ToString ();
+				betAmount = GUILayout.TextField (betAmount, 4);
 				GUILayout.EndHorizontal();
 				GUILayout.Space (Adjust.setSquare(1f, 15f));
 				GUILayout.BeginHorizontal();
