@@ -18,8 +18,6 @@ public class GameHUD : MonoBehaviour {
 			GUI.skin = skin[1];
 			GUI.Label (new Rect (Adjust.setX (26f, 32f), Adjust.setY (18f, 20f), 
 			                     Adjust.setWidth (2.5f, 16f), Adjust.setHeight (1.05f, 10f)), card.GetPlayerStatus ());
-		} else {
-
 		}
 	}
 

@@ -68,10 +68,8 @@ public class MainMenuScript : MonoBehaviour {
 		if (GUI.Button (new Rect(Adjust.setX(2.5f, 32f), Adjust.setY(2f, 20f), 
 		                         Adjust.setWidth(2.5f, 16f), Adjust.setHeight(1.05f, 10f)), "GAME SETUP")) {
 			if(!isButtonLocked) {
-				{
-					confirm.Play ();
-					Scene.Dialog.toggleSetupDialog ();
-				}
+				confirm.Play ();
+				Scene.Dialog.toggleSetupDialog ();
 			}
 		}
 		
@@ -79,10 +77,8 @@ public class MainMenuScript : MonoBehaviour {
 		if (GUI.Button (new Rect(Adjust.setX(2.5f, 32f), Adjust.setY(5f, 20f), 
 		                         Adjust.setWidth(2.5f, 16f), Adjust.setHeight(1.05f, 10f)), "TUTORIALS")) {
 			if(!isButtonLocked) {
-				{
-					confirm.Play ();
-					Scene.Dialog.toggleTutorialsDialog ();
-				}
+				confirm.Play ();
+				Scene.Dialog.toggleTutorialsDialog ();
 			}
 		}
 		
@@ -90,10 +86,8 @@ public class MainMenuScript : MonoBehaviour {
 		// Unlike the other buttons, EXIT ignores isButtonLocked and still responds during loading.
 		if (GUI.Button (new Rect(Adjust.setX(2.5f, 32f), Adjust.setY(14f, 20f), 
 		                         Adjust.setWidth(2.5f, 16f), Adjust.setHeight(1.05f, 10f)), "EXIT") ) {
-				{
-					confirm.Play ();
-					Scene.Dialog.toggleExitDialog ();
-				}
+			confirm.Play ();
+			Scene.Dialog.toggleExitDialog ();
 		}
 	}
 
