@@ -39,7 +39,7 @@ public class Bet : MonoBehaviour {
 		private int amount;
 		private float toggleButtonPositionY = 2.5f;
 		private float toggleButtonPositionX = 2f;
-		private static float y = 1f;
+		private static float cardOffset = 1f;
 		public float secondsToWait = 1f;
 		public Camera resultView;
 		private float camH;
@@ -161,7 +161,7 @@ public class Bet : MonoBehaviour {
 									  toggleButtonPositionY = 17f;
 									  toggleButtonPositionX = 9.5f;
 									  ResultDraw.reset ();
-									  y = 1f;
+									  cardOffset = 1f;
 								} else {
 									print ("Change player due to player" + (Player.GetCurrentPlayer () + 1) + " got no money left.");
 									Player.ChangePlayer ();
@@ -192,8 +192,7 @@ public class Bet : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Raises the stored bet and then updates the money changed for the same player, in that
-		/// order.
+		/// Pays a win of twice the bet into the player's money, then commits that money.
 		/// </summary>
 		public static void RaiseBet (int playerIndex) {
 			CardSettings.raisePlayerBet (playerIndex);
@@ -219,11 +218,11 @@ public class Bet : MonoBehaviour {
 											pair.AddNewCard (1, splitIndex [0], Random.Range (0, 11));
 									}
 								} else {
-									// Each drawn card lands 0.5 further right; y goes back to 1
-									// when the turn ends.
-									deck.drawCard (playerPos [Player.GetCurrentPlayer ()].position.x, currentPos.position.y, playerPos [Player.GetCurrentPlayer ()].position.x - 8.55f + y, /* current pos, dist pos */
+									// Each drawn card lands 0.5 further right; cardOffset goes back
+									// to 1 when the turn ends.
+									deck.drawCard (playerPos [Player.GetCurrentPlayer ()].position.x, currentPos.position.y, playerPos [Player.GetCurrentPlayer ()].position.x - 8.55f + cardOffset, /* current pos, dist pos */
 										currentPos.position.y, 0f, -0.5f, cardInHand);
-									y += 0.5f;
+									cardOffset += 0.5f;
 									cardFlip.Play ();
 									print ("Current Spawner: " + deck.name);
 								}
@@ -239,9 +238,9 @@ public class Bet : MonoBehaviour {
 											toggleButtonPositionY = 17f;
 											toggleButtonPositionX = 9.5f;
 											ResultDraw.reset ();
-											y = 1f;
+											cardOffset = 1f;
 										} else
-											y = 1f;
+											cardOffset = 1f;
 								}
 							}
 						}
@@ -260,10 +259,10 @@ public class Bet : MonoBehaviour {
 												toggleButtonPositionY = 17f;
 												toggleButtonPositionX = 9.5f;
 												ResultDraw.reset ();
-												y = 1f;
+												cardOffset = 1f;
 										} else {
 												print ("Change player...");
-												y = 1f;
+												cardOffset = 1f;
 												Player.ChangePlayer ();
 												if (!disableCameraMove) {
 														// Puts the view 7.08 left of the next player's seat
@@ -304,9 +303,9 @@ public class Bet : MonoBehaviour {
 												toggleButtonPositionY = 17f;
 												toggleButtonPositionX = 9.5f;
 												ResultDraw.reset ();
-												y = 1f;
+												cardOffset = 1f;
 										} else
-												y = 1f;
+												cardOffset = 1f;
 								} else
 										is21 = false;
 						}

@@ -6,8 +6,8 @@ public class CardInHand : MonoBehaviour {
 		/// Totals add up raw card values; is21 below is the only place a total is changed
 		/// otherwise.
 		/// </summary>
-		private int dcvs; // Dealer card value (sum)
-		private int[] pcvs; // Player card value (sum)
+		private int dealerCardValueTotal;
+		private int[] playerCardValueTotals;
 		private static int[] streak;
 		private static int[] bestStreak;
 		private static int[] multiplier;
@@ -31,11 +31,11 @@ public class CardInHand : MonoBehaviour {
 				for (int f = 0; f < 8; f++) {
 						pair [f] = new int[2];
 				}
-				dcvs = 0;
-				pcvs = new int[CardSettings.getNumberOfPlayer ()];
+				dealerCardValueTotal = 0;
+				playerCardValueTotals = new int[CardSettings.getNumberOfPlayer ()];
 				cards = new string[CardSettings.getNumberOfPlayer ()];
 				for (int n = 0; n < CardSettings.getNumberOfPlayer (); n++) {
-						pcvs [n] = 0;
+						playerCardValueTotals [n] = 0;
 				}
 				index = Player.GetCurrentPlayer ();
 		}
@@ -45,8 +45,8 @@ public class CardInHand : MonoBehaviour {
 						dealer.text = " ";
 						player.text = " ";
 						GUI.skin = skin;
-						GUI.Label (new Rect (Adjust.setX (25f, 32f), Adjust.setY (2f, 16f), Adjust.setWidth (32f, 32f), Adjust.setHeight (16f, 16f)), "Player " + (Player.GetCurrentPlayer () + 1) + ": " + pcvs [Player.GetCurrentPlayer ()] + "\n\nDealer: "
-								+ dcvs + "\n\nDealer's Action: \n" + deal.Status () + "\n");
+						GUI.Label (new Rect (Adjust.setX (25f, 32f), Adjust.setY (2f, 16f), Adjust.setWidth (32f, 32f), Adjust.setHeight (16f, 16f)), "Player " + (Player.GetCurrentPlayer () + 1) + ": " + playerCardValueTotals [Player.GetCurrentPlayer ()] + "\n\nDealer: "
+								+ dealerCardValueTotal + "\n\nDealer's Action: \n" + deal.Status () + "\n");
 				}
 		}
 
@@ -57,10 +57,10 @@ public class CardInHand : MonoBehaviour {
 				pair [playerIndex] [pairIndex] = value;
 				index = playerIndex;
 				cards [playerIndex] += value + " - ";
-				pcvs [playerIndex] += value;
+				playerCardValueTotals [playerIndex] += value;
 				print ("Player " + (playerIndex + 1) + " Card Value: " + value);
 				print ("Card(s) in hand: " + cards [playerIndex]);
-				print ("Total: " + pcvs [playerIndex]);
+				print ("Total: " + playerCardValueTotals [playerIndex]);
 				print ("No. of indexes in pair: " + (pair.Length) + " - " + (pair [playerIndex].Length));
 				print ("P ... P");
 		}
@@ -68,19 +68,19 @@ public class CardInHand : MonoBehaviour {
 		public void SetPlayerCardValueTotal (int value, int playerIndex) {
 				index = playerIndex;
 				cards [playerIndex] += value + " - ";
-				pcvs [playerIndex] += value;
+				playerCardValueTotals [playerIndex] += value;
 				print ("Player " + (playerIndex + 1) + " Card Value: " + value);
 				print ("Card(s) in hand: " + cards [playerIndex]);
-				print ("Total: " + pcvs [playerIndex]);
+				print ("Total: " + playerCardValueTotals [playerIndex]);
 				print ("S ... S");
 		}
 
 		public void SetDealerCardValueTotal (int value) {
 				dealerCard += value + " - ";
-				dcvs += value;
+				dealerCardValueTotal += value;
 				print ("Dealer Card Value: " + value);
 				print ("Card(s) in hand: " + dealerCard);
-				print ("Total: " + dcvs);
+				print ("Total: " + dealerCardValueTotal);
 				print ("...");
 		}
 
@@ -119,11 +119,11 @@ public class CardInHand : MonoBehaviour {
 		}
 
 		public int GetPlayerCardValueTotal (int playerIndex) {
-				return (pcvs [playerIndex]);
+				return (playerCardValueTotals [playerIndex]);
 		}
 
 		public int GetDealerCardValueTotal () {
-				return (dcvs);
+				return (dealerCardValueTotal);
 		}
 
 		/// <summary>
@@ -165,7 +165,7 @@ public class CardInHand : MonoBehaviour {
 		public bool is21 (int playerIndex) {
 			if ((pair [playerIndex] [0] == 10 && pair [playerIndex] [1] == 1)
 					|| (pair [playerIndex] [0] == 1 && pair [playerIndex] [1] == 10)) {
-					pcvs [playerIndex] = 21;
+					playerCardValueTotals [playerIndex] = 21;
 					isBlackJack = true;
 				} else {
 					isBlackJack = false;

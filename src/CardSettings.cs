@@ -25,7 +25,7 @@ public class CardSettings : MonoBehaviour {
 		CardSettings.player = amount;
 	}
 
-	public static void setPlayerBet(int amountBet, int rewardAmount) {
+	public static void setPlayerBet(int startingMoney, int startingBet) {
 		CardSettings.currentMoney = new int[CardSettings.player];
         CardSettings.newMoney = new int[CardSettings.player];
         CardSettings.amount = new int[CardSettings.player];
@@ -36,11 +36,11 @@ public class CardSettings : MonoBehaviour {
         // five players this indexing goes out of range.
         lost = new int[5];
         for (int i = 0; i < CardSettings.player; i++) {
-            CardSettings.currentMoney[i] = amountBet;
+            CardSettings.currentMoney[i] = startingMoney;
             CardSettings.newMoney[i] = CardSettings.currentMoney[i];
-            CardSettings.amount[i] = rewardAmount;
+            CardSettings.amount[i] = startingBet;
             // The minimum bet is set to the starting bet amount on every pass of the loop.
-            CardSettings.minimumBet = rewardAmount;
+            CardSettings.minimumBet = startingBet;
 
             lost[i] = 0;
         }

@@ -7,22 +7,22 @@ public class Dealer : MonoBehaviour {
 		public Transform dealerPos;
 		public AudioSource bustSFX;
 		public AudioSource cardFlip;
-		private float y;
+		private float cardOffset;
 
 		void Start () {
 			status = "Waiting...";
 			isDealerDone = false;
-			y = 0.5f;
+			cardOffset = 0.5f;
 		}
 
 		/// <summary>
 		/// The dealer stands at 16 or more on a 40% chance per call, so it may draw again above 16;
 		/// it busts at 22 or more.
 		/// </summary>
-		public void DrawCard (CardInHand dealer, CardDeck deck) {
-			if (dealer.GetDealerCardValueTotal () < 22) {
+		public void DrawCard (CardInHand cardInHand, CardDeck deck) {
+			if (cardInHand.GetDealerCardValueTotal () < 22) {
 					if (isDealerDone == false) {
-						if (dealer.GetDealerCardValueTotal () >= 16) {
+						if (cardInHand.GetDealerCardValueTotal () >= 16) {
 							int x = Random.Range (0, 100);
 							if (x > 60)
 									isDealerDone = true;
@@ -30,10 +30,10 @@ public class Dealer : MonoBehaviour {
 								// An empty deck ends the dealer's turn.
 								if (CardDeck.cardsRemaining () > 0) {
 										cardFlip.Play ();
-										deck.drawDealerCard (dealerPos.position.x, dealerPos.position.y - 0.5f, dealerPos.position.x - 9.02f + y, /* current pos, dist pos */
-											dealerPos.position.y - 0.5f, 0f, -0.5f, dealer);
+										deck.drawDealerCard (dealerPos.position.x, dealerPos.position.y - 0.5f, dealerPos.position.x - 9.02f + cardOffset, /* current pos, dist pos */
+											dealerPos.position.y - 0.5f, 0f, -0.5f, cardInHand);
 										status = "Dealing...";
-			 							y += 0.5f;
+			 							cardOffset += 0.5f;
 							} else {
 									isDealerDone = true;
 							}

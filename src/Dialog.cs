@@ -29,7 +29,7 @@ public class Scene : MonoBehaviour {
 		/// </summary>
 		private static string numberOfPlayers = "1";
 		private static string numberOfDecks = "1";
-		private static string betAmount = "10";
+		private static string startingMoney = "10";
 		private static string hint = "GAME SETUP MENU";
 		
 		private static AdScript ad;
@@ -58,7 +58,7 @@ public class Scene : MonoBehaviour {
 				print("CHECKING LAST SAVED SETTINGS...");
 				numberOfPlayers = PlayerPrefs.GetInt ("PLAYERS").ToString();
 				numberOfDecks = PlayerPrefs.GetInt("DECKS").ToString();
-				betAmount = PlayerPrefs.GetInt("BET").ToString();
+				startingMoney = PlayerPrefs.GetInt("BET").ToString();
 				print("SETTINGS LOADED.");
 				CardSettings.setNumberOfPlayer(int.Parse(numberOfPlayers));
 				CardSettings.setNumberOfDeck(int.Parse(numberOfDecks));
@@ -67,7 +67,7 @@ public class Scene : MonoBehaviour {
 			} else {
 				numberOfPlayers = "2";
 				numberOfDecks = "1";
-				betAmount = "10";
+				startingMoney = "10";
 				print("DEFAULT LOADED.");
 				CardSettings.setNumberOfPlayer(int.Parse(numberOfPlayers));
 				CardSettings.setNumberOfDeck(int.Parse(numberOfDecks));
@@ -238,7 +238,7 @@ public class Scene : MonoBehaviour {
 				GUI.skin = skin;
 				skin.textField.fixedWidth = Adjust.setWidth(6, 16);
 				// Allows up to four characters, enough for 1000.
-				betAmount = GUILayout.TextField (betAmount, 4);
+				startingMoney = GUILayout.TextField (startingMoney, 4);
 				GUILayout.EndHorizontal();
 				GUILayout.Space (Adjust.setSquare(1f, 15f));
 				GUILayout.BeginHorizontal();
@@ -366,12 +366,12 @@ public class Scene : MonoBehaviour {
 						if(int.TryParse(numberOfDecks, out number)) {
 							if(int.Parse(numberOfDecks) > 0 && int.Parse(numberOfDecks) < 101) {
 								// Starting money must be a number from 100 to 1000 inclusive.
-								if(int.TryParse(betAmount, out number) && number >= 100 && number < 1001) {
+								if(int.TryParse(startingMoney, out number) && number >= 100 && number < 1001) {
 									confirm.Play();
 									enableSetupDialog = false;
 									PlayerPrefs.SetInt("PLAYERS", int.Parse(numberOfPlayers));
 									PlayerPrefs.SetInt("DECKS", int.Parse(numberOfDecks));
-									PlayerPrefs.SetInt("BET", int.Parse(betAmount));
+									PlayerPrefs.SetInt("BET", int.Parse(startingMoney));
 									CardSettings.setNumberOfDeck(int.Parse(numberOfDecks));
 									print("Players: " + numberOfPlayers + " - Decks: " + numberOfDecks);
 									print("SAVING SETTINGS...");
@@ -381,8 +381,7 @@ public class Scene : MonoBehaviour {
 
 									// Game state is reset for a new game before the scene loads.
 									CardInHand.InitializeStreak();
-									// The second argument to setPlayerBet is passed as 10.
-									CardSettings.setPlayerBet(int.Parse(betAmount), 10);
+									CardSettings.setPlayerBet(int.Parse(startingMoney), 10);
 									CardSettings.setAnte(0);
 									ResultDraw.reset();
 									CardDeck.InitializeNumberOfCards();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Distribute : MonoBehaviour {
 		private int index;
-		private float y;
+		private float cardOffset;
 		private int pair;
 		private bool distribute = false;
 		public CardDeck dealerDeck;
@@ -19,7 +19,7 @@ public class Distribute : MonoBehaviour {
 
 		void Start () {
 			index = 0;
-			y = 0f;
+			cardOffset = 0f;
 			pair = 1;  
 			distribute = false;
 		}
@@ -50,7 +50,7 @@ public class Distribute : MonoBehaviour {
 								index++;
 						} else {
 							cardFlip.Play ();
-							deck.drawCard (currentPos.position.x, currentPos.position.y, playerPos [index].position.x - 8.55f + y, /* current pos, dist pos */
+							deck.drawCard (currentPos.position.x, currentPos.position.y, playerPos [index].position.x - 8.55f + cardOffset, /* current pos, dist pos */
 								currentPos.position.y, 0f, -0.5f, cardInHand, index, 0, 0);
 							index++;
 					}
@@ -58,7 +58,7 @@ public class Distribute : MonoBehaviour {
 					if (index == CardSettings.getNumberOfPlayer ()) {
 						pair = 2;
 						index = 0;
-						y = 0.5f;  
+						cardOffset = 0.5f;  
 					}
 				} else if (pair == 2) {
 					if (index < CardSettings.getNumberOfPlayer ()) {
@@ -66,7 +66,7 @@ public class Distribute : MonoBehaviour {
 							index++;
 						} else {
 							cardFlip.Play ();
-							deck.drawCard (currentPos.position.x, currentPos.position.y, playerPos [index].position.x - 8.55f + y, /* current pos, dist pos */
+							deck.drawCard (currentPos.position.x, currentPos.position.y, playerPos [index].position.x - 8.55f + cardOffset, /* current pos, dist pos */
 								currentPos.position.y, 0f, -0.5f, cardInHand, index, 11, 1);
 							index++;
 					}
