@@ -364,7 +364,7 @@ public class Scene : MonoBehaviour {
 						CardSettings.setNumberOfPlayer(int.Parse(numberOfPlayers));
 						int number;
 						if(int.TryParse(numberOfDecks, out number)) {
-							if(int.Parse(numberOfDecks) > 0 && int.Parse(numberOfDecks) < 101) {
+							if(number > 0 && number < 101) {
 								// Starting money must be a number from 100 to 1000 inclusive.
 								if(int.TryParse(startingMoney, out number) && number >= 100 && number < 1001) {
 									confirm.Play();
